@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace GameFundamentals
+{
+    public class iAD : MonoBehaviour
+    {
+    }
+}

@@ -219,6 +219,18 @@ public class StandardAssetsTests : Scene
     }
 
     [Fact]
+    public void SplitScreenManager_splits_along_the_longer_side_of_the_screen_when_automatic()
+    {
+        var cameras = new[] { Camera(2), Camera(1) };
+        Screen.SetResolution(800, 600, false);
+        SplitScreenManager.mode = SplitScreenManager.SplitScreenMode.Automatic;
+        Assert.Equal(new[] { new Rect(0, 0, 0.5f, 1), new Rect(0.5f, 0, 0.5f, 1) }, cameras.Select(c => c.camera.rect));
+        Screen.SetResolution(600, 800, false);
+        SplitScreenManager.mode = SplitScreenManager.SplitScreenMode.Automatic;
+        Assert.Equal(new[] { new Rect(0, 0.5f, 1, 0.5f), new Rect(0, 0, 1, 0.5f) }, cameras.Select(c => c.camera.rect));
+    }
+
+    [Fact]
     public void TerrainParticles_puff_dust_at_up_to_five_contacts_where_a_fast_body_rubs()
     {
         var terrain = Add(typeof(TerrainParticles), "minParticleCount", 10, "maxParticleCount", 90);

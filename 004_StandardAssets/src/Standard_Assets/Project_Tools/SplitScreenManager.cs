@@ -45,7 +45,8 @@ public class SplitScreenManager : MonoBehaviour, IComparable<SplitScreenManager>
         if (m_allCams == null) return;
         if (m_allCams.Count == 0) return;
         m_allCams.Sort();
-        if (m_mode == SplitScreenMode.Vertical)
+        var layout = m_mode != SplitScreenMode.Automatic ? m_mode : Screen.width >= Screen.height ? SplitScreenMode.Vertical : SplitScreenMode.Horizontal;
+        if (layout == SplitScreenMode.Vertical)
         {
             switch (m_allCams.Count)
             {
@@ -70,7 +71,7 @@ public class SplitScreenManager : MonoBehaviour, IComparable<SplitScreenManager>
                     } break;
             }
         }
-        else if (m_mode == SplitScreenMode.Horizontal)
+        else if (layout == SplitScreenMode.Horizontal)
         {
             switch (m_allCams.Count)
             {

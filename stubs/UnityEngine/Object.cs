@@ -20,11 +20,10 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0)
         {
             if (t > 0) Engine.Schedule(t, 0, null, null, () => Destroy(obj));
-            else if (obj is GameObject go) go.Kill();
-            else if (obj) obj.destroyed = true;
+            else ((GameObject)obj).Kill();
         }
 
-        public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
+        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {

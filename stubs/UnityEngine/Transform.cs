@@ -1,6 +1,5 @@
 // Stands in for the Unity engine: a Transform's place in the scene, with no scale.
 using System.Collections.Generic;
-using Numerics = System.Numerics;
 
 namespace UnityEngine
 {
@@ -34,7 +33,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return parent ? parent.rotation * localRotation : localRotation; }
-            set { localRotation = parent ? new Quaternion(Numerics.Quaternion.Inverse(parent.rotation.q)) * value : value; }
+            set { localRotation = parent ? parent.rotation.inverse * value : value; }
         }
 
         public Vector3 forward => rotation * new Vector3(0, 0, 1);
@@ -45,7 +44,7 @@ namespace UnityEngine
         private Vector3 TransformPoint(Vector3 position) => rotation * position + this.position;
 
         public Vector3 InverseTransformPoint(Vector3 position) =>
-            new Quaternion(Numerics.Quaternion.Inverse(rotation.q)) * (position - this.position);
+            rotation.inverse * (position - this.position);
 
         public void DetachChildren()
         {

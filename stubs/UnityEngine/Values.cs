@@ -23,7 +23,8 @@ namespace UnityEngine
         internal Numerics.Quaternion q;
         internal Quaternion(Numerics.Quaternion q) { this.q = q; }
 
-        public static Quaternion identity => new Quaternion(Numerics.Quaternion.Identity);
+        internal static Quaternion identity => new Quaternion(Numerics.Quaternion.Identity);
+        internal Quaternion inverse => new Quaternion(Numerics.Quaternion.Inverse(q));
 
         // Unity's order: z, then x, then y, in degrees
         internal static Quaternion Euler(float x, float y, float z) =>

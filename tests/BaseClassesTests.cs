@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 
-// 003_BaseClasses, and the classes of the same name that 004_StandardAssets has
+// GameFundamentals (part 003), and the classes of the same name that Standard_Assets (part 004) has
 public class BaseClassesTests : Scene
 {
     [Theory, InlineData(typeof(GameFundamentals.AudioGroup)), InlineData(typeof(AudioGroup))]

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// 001_Scripts and 002_Scripts
+// SolviNia/Scripts (part 001) and Scripts (part 002)
 public class ScriptsTests : Scene
 {
     [Fact]

@@ -1,7 +1,7 @@
 using System.Linq;
 using UnityEngine;
 
-// 004_StandardAssets' own components
+// the components that only part 004 has
 public class StandardAssetsTests : Scene
 {
     static Animation Recorder(Component target, out LiveAnimation live)

@@ -31,7 +31,7 @@ namespace GameFundamentals
 			audio.volume = _volume * groups[groupName];
 		}
 
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, string g, float volume = 1) {
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, string group, float volume = 1) {
 			// Create a temporary game object at position
 			var go = new GameObject("One shot audio", new System.Type[] {typeof(AudioSource), typeof(AudioGroup)}) {
 				transform = { position = position }
@@ -39,7 +39,7 @@ namespace GameFundamentals
 
 			go.audio.clip = clip;
 			go.GetComponent<AudioGroup>().volume = volume;
-			go.GetComponent<AudioGroup>().groupName = g;
+			go.GetComponent<AudioGroup>().groupName = group;
 			go.audio.Play();
 			Destroy(go , clip.length) ;
 		}
@@ -57,20 +57,20 @@ namespace GameFundamentals
 			Destroy(go , clip.length) ;
 		}
 
-		public static void SetGroupVolume(string g, float newVolume) {
-			if (!groups.ContainsKey(g)) {
-				groups.Add(g, 1);
+		public static void SetGroupVolume(string group, float newVolume) {
+			if (!groups.ContainsKey(group)) {
+				groups.Add(group, 1);
 			}
 
-			groups[g] = Mathf.Clamp01(newVolume);
+			groups[group] = Mathf.Clamp01(newVolume);
 		}
 
-		public static float GetGroupVolume(string g) {
-			if (!groups.ContainsKey(g)) {
+		public static float GetGroupVolume(string group) {
+			if (!groups.ContainsKey(group)) {
 				return 0;
 			}
 
-			return groups[g];
+			return groups[group];
 		}
 	}
 

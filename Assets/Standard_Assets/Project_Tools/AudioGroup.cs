@@ -27,13 +27,13 @@ public class AudioGroup : MonoBehaviour
         audio.volume = _volume * groups[groupName];
     }
 
-    public static void PlayClipAtPoint(AudioClip clip, Vector3 position, string g, float volume = 1.0f)
+    public static void PlayClipAtPoint(AudioClip clip, Vector3 position, string group, float volume = 1.0f)
     {
         var o = new GameObject("One shot audio", typeof(AudioSource), typeof(AudioGroup));
         o.transform.position = position;
         o.audio.clip = clip;
         o.GetComponent<AudioGroup>().volume = volume;
-        o.GetComponent<AudioGroup>().groupName = g;
+        o.GetComponent<AudioGroup>().groupName = group;
         o.audio.Play();
         Destroy(o, clip.length);
     }
@@ -48,17 +48,17 @@ public class AudioGroup : MonoBehaviour
         Destroy(o, clip.length);
     }
 
-    public static void SetGroupVolume(string g, float newVolume)
+    public static void SetGroupVolume(string group, float newVolume)
     {
-        if (!groups.ContainsKey(g))
-            groups.Add(g, 1.0f);
-        groups[g] = Mathf.Clamp01(newVolume);
+        if (!groups.ContainsKey(group))
+            groups.Add(group, 1.0f);
+        groups[group] = Mathf.Clamp01(newVolume);
     }
 
-    public static float GetGroupVolume(string g)
+    public static float GetGroupVolume(string group)
     {
-        if (!groups.ContainsKey(g))
+        if (!groups.ContainsKey(group))
             return 0;
-        return groups[g];
+        return groups[group];
     }
 }

@@ -68,9 +68,7 @@ public class CarHealth : MonoBehaviour
         {
             return;
         }
-        float h = amount;
-        
-        health -= h;
+        health -= amount;
         if (health <= 0.0f)
         {
             isDead = true;

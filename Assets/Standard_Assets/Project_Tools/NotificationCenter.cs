@@ -13,14 +13,12 @@ public class NotificationCenter : MonoBehaviour
     {
         if (!table.ContainsKey(message))
             table.Add(message, new List<GameObject>());
-        List<GameObject> l = table[message];
-        l.Add(newListener);
+        table[message].Add(newListener);
     }
 
     public static void RemoveListener(string message, GameObject listener)
     {
-        List<GameObject> l = table[message];
-        l.Remove(listener);
+        table[message].Remove(listener);
     }
 
     public static void Post(string message)
@@ -28,9 +26,8 @@ public class NotificationCenter : MonoBehaviour
         // return if message not yet in the table
         if (!table.ContainsKey(message)) return;
         // if message is defined, send the string message to all listeners
-        List<GameObject> l = table[message];
-        foreach (GameObject g in l)
-            g.SendMessage(message);
+        foreach (GameObject listener in table[message])
+            listener.SendMessage(message);
     }
 
     public static void Post(string message, object args)
@@ -40,9 +37,8 @@ public class NotificationCenter : MonoBehaviour
         // if message is defined, send the string message to all listeners
         if (table.ContainsKey(message))
         {
-            List<GameObject> l = table[message];
-            foreach (GameObject g in l)
-                g.SendMessage(message, args);
+            foreach (GameObject listener in table[message])
+                listener.SendMessage(message, args);
         }
     }
 }

@@ -55,7 +55,7 @@ public class LiveAnimation : MonoBehaviour
         if (target == null) return;
         if (target.GetType() != typeof(Transform)) return;
         // Add the keys at our timings to the X Y Z curves
-        Transform t = (target as Transform);
+        Transform t = target as Transform;
         curveX.AddKey(new Keyframe(Time.time - startTime, t.localPosition.x));
         curveY.AddKey(new Keyframe(Time.time - startTime, t.localPosition.y));
         curveZ.AddKey(new Keyframe(Time.time - startTime, t.localPosition.z));
